@@ -174,5 +174,6 @@ public class FollowTarget : MonoBehaviour
 	}
 	public void rotateByHand(bool val)
 	{
+		roteCame = val;
 	}
 }

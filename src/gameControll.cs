@@ -1782,7 +1782,7 @@ public class gameControll : MonoBehaviour
         for (int i = 0; i < listW.Count; i++)
         {
             string letter = listW[i];
-            GameObject box = this.list_box.SingleOrDefault(s => s.GetComponent<boxControll>().this_char == letter);
+            GameObject box = this.list_box.FirstOrDefault(s => s.GetComponent<boxControll>().this_char == letter && !s.GetComponent<boxControll>().hidden && !s.GetComponent<boxControll>().flying);
             if (box != null)
             {
                 box.GetComponent<Button>().onClick.Invoke();
