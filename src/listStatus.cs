@@ -106,7 +106,7 @@ public class listStatus : MonoBehaviour {
     {
         if(statusShowing.Count>0)
         {
-            for (int i = 0; i < statusShowing.Count; i++)
+            for (int i = statusShowing.Count - 1; i >= 0; i--)
             {
                 statusShowing[i].checkTurn();
             }

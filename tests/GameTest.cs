@@ -1,0 +1,71 @@
+/*
+ * The tests' harness: each test gets a fresh engine, its own save folder and the start's scenes,
+ * and drives the game through the console as a player would. A script that throws fails the test.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    readonly StringWriter output = new StringWriter();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "wordbattle-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        Engine.Out = output;
+        Engine.Reset();
+        UnityEngine.Random.InitState(7);
+        Program.RegisterScenes();
+        gameControll.this_level = 0;
+        gameControll.playerIndex = 0;
+        gameControll.showTut = false;
+    }
+
+    public void Dispose()
+    {
+        Engine.Out = Console.Out;
+        Directory.Delete(dir, true);
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary>
+    /// What the game printed since the last call.
+    /// </summary>
+    protected string Printed()
+    {
+        string text = output.ToString();
+        output.GetStringBuilder().Clear();
+        return text;
+    }
+
+    protected void Run(params string[] commands)
+    {
+        foreach (string c in commands)
+        {
+            EngineConsole.Execute(c);
+        }
+    }
+
+    protected void Load(int scene)
+    {
+        SceneManager.LoadSceneAsync(scene);
+        Engine.Run(0.3f);
+    }
+
+    protected static GameObject At(string path)
+    {
+        return EngineConsole.resolve(path);
+    }
+
+    protected static T At<T>(string path)
+    {
+        return At(path).GetComponent<T>();
+    }
+}
