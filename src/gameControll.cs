@@ -312,8 +312,8 @@ public class gameControll : MonoBehaviour
         }
         else if (num == 7)
         {
-            pause(false);
             this.showOption(false);
+            pause(false);
         }else if(num == 8)
         {
             this.showOption(true);

@@ -59,6 +59,20 @@ public abstract class GameTest : IDisposable
         Engine.Run(0.3f);
     }
 
+    /// <summary>
+    /// The battle of that level with that worm, reached from the menu, which loads the word list.
+    /// </summary>
+    protected gameControll Battle(int level, int worm = 0)
+    {
+        Load(0);
+        gameControll.showTut = false;
+        gameControll.this_level = level;
+        gameControll.playerIndex = worm;
+        Load(3);
+        Run("wait 0.5");
+        return At<gameControll>("GC");
+    }
+
     protected static GameObject At(string path)
     {
         return EngineConsole.resolve(path);

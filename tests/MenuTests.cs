@@ -42,6 +42,8 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt(PrefsKeys.music));
         Assert.Equal(1, PlayerPrefs.GetInt(PrefsKeys.sound));
         Load(0);
+        SoundController.playBground(0);
+        Assert.False(At<AudioSource>("sound/music").isPlaying);
         Assert.False(SoundController.musicButtonClick());
         Assert.True(At<AudioSource>("sound/music").isPlaying);
         Assert.False(SoundController.effectButtonClick());

@@ -57,8 +57,11 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
-            Engine.Print("music: " + (clip == null ? "none" : clip.name));
+            isPlaying = clip != null;
+            if (clip != null)
+            {
+                Engine.Print("music: " + clip.name);
+            }
         }
 
         public void Stop()
