@@ -20,7 +20,11 @@ public static class Program
     public static void Main()
     {
         RegisterScenes();
-        SceneManager.LoadSceneAsync(0);
+        AsyncOperation menu = SceneManager.LoadSceneAsync(0);
+        while (!menu.isDone)
+        {
+            Engine.Frame();
+        }
         EngineConsole.Run(Console.In);
     }
 }
