@@ -27,11 +27,6 @@ public class BattleEndTests : GameTest
         return At<Text>(path).text;
     }
 
-    static float Blood(string who)
-    {
-        return At<Slider>("Canvas/bars/" + who + "Blood").value;
-    }
-
     /// <summary>
     /// Each row under the board's items as "name xcount", top to bottom.
     /// </summary>

@@ -51,11 +51,6 @@ public class BattleTests : GameTest
         }
     }
 
-    static float blood(string bar)
-    {
-        return At<Slider>("Canvas/bars/" + bar).value;
-    }
-
     [Fact]
     public void StartsWithTilesFightersBoostsSavedItemsShopAndTutorial()
     {
@@ -162,7 +157,7 @@ public class BattleTests : GameTest
         List<int> word = wordTiles(gc, 3);
         gc.changeBoxItemType(word[0], gameControll.typeItem.increaseBlood, gc.all_item[0].iSprite, 10);
         spell(word);
-        float full = blood("robotBlood");
+        float full = Blood("robot");
 
         Run("send GC buttonClick 1", "wait 0.1");
         Assert.Equal(1, gc.camFollow.numPos);
@@ -170,7 +165,7 @@ public class BattleTests : GameTest
         Assert.All(Enumerable.Range(0, 25), i => Assert.False(box(i).hidden));
         Assert.Equal(0, At("Canvas/choosen_par").transform.childCount);
         Run("wait 0.6");
-        Assert.Equal(full - gc.player.damage * 0.8f, blood("robotBlood"), 3);
+        Assert.Equal(full - gc.player.damage * 0.8f, Blood("robot"), 3);
         Run("send GC buttonClick 4");
         Assert.Equal("item_increaseBlood_10", At<Image>("Canvas/inventory/items/0/icon").sprite.name);
     }
@@ -183,21 +178,21 @@ public class BattleTests : GameTest
         gc.robot.critical = 0;
         gc.robot.lucky = 100;
         gc.all_item = gc.all_item.Where(i => i.this_type == gameControll.typeItem.increaseLucky).Take(1).ToList();
-        float full = blood("playerBlood");
+        float full = Blood("player");
         Run("wait 29");
-        Assert.Equal(full, blood("playerBlood"));
+        Assert.Equal(full, Blood("player"));
         Run("wait 6");
-        Assert.True(blood("playerBlood") < full);
+        Assert.True(Blood("player") < full);
         Assert.Equal(100 + gc.all_item[0].iValue, gc.robot.lucky);
         Assert.False(gc.secondPlayerTurn);
 
         spell(wordTiles(gc, 3));
-        float hurt = blood("playerBlood");
+        float hurt = Blood("player");
         Run("send GC buttonClick 1", "wait 2");
         Assert.True(gc.secondPlayerTurn);
-        Assert.Equal(hurt, blood("playerBlood"));
+        Assert.Equal(hurt, Blood("player"));
         Run("wait 4");
-        Assert.True(blood("playerBlood") < hurt);
+        Assert.True(Blood("player") < hurt);
     }
 
     [Fact]

@@ -27,11 +27,6 @@ public class FighterRulesTests : GameTest
         gc.robot.lucky = 0;
     }
 
-    static float Blood(string who)
-    {
-        return At<Slider>("Canvas/bars/" + who + "Blood").value;
-    }
-
     /// <summary>
     /// The sprite names of the icons showing on the fighter's Canvas.
     /// </summary>

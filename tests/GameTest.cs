@@ -73,6 +73,14 @@ public abstract class GameTest : IDisposable
         return At<gameControll>("GC");
     }
 
+    /// <summary>
+    /// The blood that the player's or the robot's bar shows.
+    /// </summary>
+    protected static float Blood(string who)
+    {
+        return At<UnityEngine.UI.Slider>("Canvas/bars/" + who + "Blood").value;
+    }
+
     protected static GameObject At(string path)
     {
         return EngineConsole.resolve(path);
