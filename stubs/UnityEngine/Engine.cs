@@ -66,7 +66,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.Where(o => !o.transform.root.gameObject.asset).ToList())
+            foreach (GameObject go in objects.Where(o => o.inScene).ToList())
             {
                 destroyNow(go);
             }

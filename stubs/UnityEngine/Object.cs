@@ -167,7 +167,7 @@ namespace UnityEngine
             {
                 return serializable(t.GetGenericArguments()[0]);
             }
-            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t) || t.IsSerializable || typeof(UnityEventBase).IsAssignableFrom(t);
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsSerializable || typeof(UnityEventBase).IsAssignableFrom(t);
         }
 
         static object copyValue(object value, Type type, Dictionary<Object, Object> map)
