@@ -1,7 +1,8 @@
 /*
  * The start, the engine's part that Unity's player would play: registers the builders of the four
  * scenes by build index (the stand-in of Unity's scene loading: 0 menu, 1 character select, 2 level
- * map, 3 battle), loads scene 0 and hands standard input to the console, which runs the frames.
+ * map, 3 battle), loads scene 0, runs the frame that starts its scripts and hands standard input to
+ * the console, which runs the frames.
  */
 using System;
 using UnityEngine;
@@ -25,6 +26,7 @@ public static class Program
         {
             Engine.Frame();
         }
+        Engine.Frame();
         EngineConsole.Run(Console.In);
     }
 }

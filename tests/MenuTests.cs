@@ -1,6 +1,7 @@
 /*
- * Job 2: the main menu: play through the loading screen, the options' music and sound switches
- * kept in PlayerPrefs, the scrolling credits with their sprite lines, and the two links.
+ * The start, which takes typed commands once the menu has started, and job 2, the main menu: play
+ * through the loading screen, the options' music and sound switches kept in PlayerPrefs, the
+ * scrolling credits with their sprite lines, and the two links.
  */
 using System.Linq;
 using UnityEngine;
@@ -9,6 +10,16 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
+    [Fact]
+    public void TheStartTakesTheReadmesFirstLinesOnTheMenu()
+    {
+        System.Console.SetIn(new System.IO.StringReader("send menu buttonClick 1\nwait 1\nquit\n"));
+        Program.Main();
+        string printed = Printed();
+        Assert.Contains("scene 1", printed);
+        Assert.DoesNotContain("error:", printed);
+    }
+
     [Fact]
     public void PlayShowsTheLoadingPercentThenTheCharacterSelect()
     {
