@@ -2,7 +2,7 @@
  * Scene 3, the battle: the engine's part, standing in for Unity's scene file and prefabs. Lays out
  * loading, GC (gameControll), tween (myItween), characters (the fighters' holder), pivot/camera
  * (Camera, FollowTarget gliding to view_player or view_robot), pos_start_0 and pos_start_1, and a
- * Canvas at scale 0.01 with the boards, bars and quick-use buttons that gameControll is given.
+ * Canvas at scale 0.001 with the boards, bars and quick-use buttons that gameControll is given.
  * Builds the prefabs gameControll instantiates (tile, highlight, item rows, status icon and the 11
  * fighters) and the 44 items of all_item.
  */
@@ -30,7 +30,7 @@ public static class BattleScene
         gc.pos_start = new[] { Shared.Obj("pos_start_0", null, new Vector3(-3, 0.8f, 0)), Shared.Obj("pos_start_1", null, new Vector3(3, 0.8f, 0)) };
 
         Transform ui = Shared.Obj("Canvas").transform;
-        ui.localScale = Vector3.one * 0.01f;
+        ui.localScale = Vector3.one * 0.001f;
         gc.words_board = Shared.Obj("words_board", ui, new Vector3(0, -500, 0)).transform;
         gc.choosen_par = Shared.Obj("choosen_par", ui, new Vector3(0, 250, 0)).transform;
         gc.hight_light_par = Shared.Obj("hight_light_par", ui).transform;

@@ -51,6 +51,21 @@ public class BattleTests : GameTest
         }
     }
 
+    /// <summary>
+    /// The frames that the tile takes from its tap to the row; then it is tapped back home.
+    /// </summary>
+    int flightFrames(int i)
+    {
+        Run("tap " + tile(i));
+        int frames = 1;
+        for (; box(i).flying; frames++)
+        {
+            Run("wait 0");
+        }
+        Run("tap Canvas/choosen_par/#0", "wait 1");
+        return frames;
+    }
+
     [Fact]
     public void StartsWithTilesFightersBoostsSavedItemsShopAndTutorial()
     {
@@ -91,18 +106,24 @@ public class BattleTests : GameTest
     public void SpellingLightsUpWordsAndRejectsOthers()
     {
         gameControll gc = Battle(1);
-        List<int> word = wordTiles(gc, 3);
+        // Tapped 0.1 s apart as the hint taps, each letter from a row nearer the chosen row.
+        int[] word = { 20, 15, 10, 5, 0 };
+        for (int i = 0; i < word.Length; i++)
+        {
+            box(word[i]).changeValue("house".Substring(i, 1));
+        }
         Printed();
-        spell(word);
+        Run(word.SelectMany(i => new[] { "tap " + tile(i), "wait 0.1" }).ToArray());
+        Run("wait 1");
         string printed = Printed();
-        Assert.Contains("sound: block_1", printed);
+        Assert.Contains("sound: block_5", printed);
         Assert.DoesNotContain("wrongWord", printed);
-        Assert.Equal(3, At("Canvas/choosen_par").transform.childCount);
-        Assert.Equal(3, At("Canvas/hight_light_par").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+        Assert.Equal("house", string.Concat(At("Canvas/choosen_par").transform.Cast<Transform>().Select(t => t.GetComponent<boxControll>().this_char)));
+        Assert.Equal(5, At("Canvas/hight_light_par").transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
         Assert.All(word, i => Assert.Null(At(tile(i))));
 
         Run("tap Canvas/choosen_par/#1", "wait 1.2");
-        Assert.Equal(2, At("Canvas/choosen_par").transform.childCount);
+        Assert.Equal(4, At("Canvas/choosen_par").transform.childCount);
         Assert.Equal(1, word.Count(i => At(tile(i)) != null));
         Assert.Equal(0, gc.num_word_valid);
     }
@@ -135,17 +156,17 @@ public class BattleTests : GameTest
         Assert.False(At<boxControll>(tile(0)).flying);
 
         Run("wait 1");
+        int normal = flightFrames(20);
         gc.player.getSlowdown(5);
-        Vector3 from = At(tile(0)).transform.position;
-        Run("tap " + tile(0), "wait 0.2");
-        Assert.Equal(10f / 2 * 7 / 30, Vector3.Distance(from, At(tile(0)).transform.position), 3);
+        int slow = flightFrames(20);
+        Assert.InRange(slow, 2 * normal - 1, 2 * normal);
 
         Run("wait 2");
         gc.player.getDrunk(5);
         Printed();
-        Run("tap " + tile(24), "wait 0.1");
+        Run("tap " + tile(24), "wait 1");
         Assert.DoesNotContain("sound: block", Printed());
-        Assert.Single(Enumerable.Range(0, 25), i => box(i).flying);
+        Assert.Single(At("Canvas/choosen_par").transform.Cast<Transform>());
     }
 
     [Fact]
