@@ -2189,10 +2189,23 @@ public class gameControll : MonoBehaviour
         {
             this.createSingleItem(this_type, val, num, isDrink);
             this.sortItems();
+            for (int s = 0; s < this.list_items.Count; s++)
+            {
+                if (this.list_items[s].GetComponent<itemControll>().indexButControll > -1)
+                {
+                    this.list_items_buttons[this.list_items[s].GetComponent<itemControll>().indexButControll].GetComponent<itemControll>().indexButControll = s;
+                }
+            }
         }
         else {
             GameObject item = this.list_items.SingleOrDefault(s => s.GetComponent<itemControll>().this_type == this_type && s.GetComponent<itemControll>().value == val && s.GetComponent<itemControll>().isDrink == isDrink);
             item.GetComponent<itemControll>().addNumExist(num);
+            if (item.GetComponent<itemControll>().indexButControll > -1)
+            {
+                GameObject buttonItem = this.list_items_buttons[item.GetComponent<itemControll>().indexButControll];
+                buttonItem.GetComponent<itemControll>().numExist = item.GetComponent<itemControll>().numExist;
+                buttonItem.transform.FindChild("txtNum").GetComponent<Text>().text = item.GetComponent<itemControll>().numExist.ToString();
+            }
         }
     }
     public void sortItems()

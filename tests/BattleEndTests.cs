@@ -1,8 +1,9 @@
 /*
  * Jobs 10, 11 and 13 of the battle, driven through the console as a player drives them.
  * 10: an inventory item put on a quick-use slot and used from it (the heal on the player's blood
- *     bar, the slot's and the row's counts, the effect's icon on the fighter's Canvas); selling a
- *     row for half its cost times its count; buying from the shop, and not when too poor.
+ *     bar, the slot's and the row's counts, the effect's icon on the fighter's Canvas), the slot
+ *     following its row and its count when more is bought; selling a row for half its cost times
+ *     its count; buying from the shop, and not when too poor.
  * 11: a win (coins, level_open, reward rows, the win board after 4 s, next level), a loss (the
  *     loose board, replay, the map) and the last level's final board with its tap to the menu.
  * 13: items and coins saved to PlayerPrefs at the end of a battle and shown again at the next.
@@ -67,7 +68,7 @@ public class BattleEndTests : GameTest
     [Fact]
     public void QuickSlotTakesAnInventoryItemAndUsingItHealsAndCountsDown()
     {
-        BattleWith(3, 0, ("blood_increase_10", 2));
+        BattleWith(3, 250, ("blood_increase_10", 2));
         // The turn's 30 s run out and the robot hits the player.
         Run("wait 36");
         float hurt = Blood("player");
@@ -91,6 +92,17 @@ public class BattleEndTests : GameTest
         Assert.Null(At("Canvas/quickItems/quick_3/icon"));
         Assert.Equal("", TextAt("Canvas/quickItems/quick_3/txtNum"));
         Assert.Empty(Rows("inventory"));
+
+        // The slot follows its row when a new kind sorts in ahead of it, and its count grows when
+        // more is bought.
+        Run("send GC buttonClick 13", "tap Canvas/shop/items/#0/btnBuyItem", "tap Canvas/shop/items/#0/btnBuyItem", "send GC buttonClick 12");
+        Run("tap Canvas/inventory/items/0/btnUseItem", "send GC buttonClick 13");
+        Run("tap Canvas/shop/items/#7/btnBuyItem", "tap Canvas/shop/items/#0/btnBuyItem", "send GC buttonClick 12");
+        Assert.Equal(new[] { "Power 15 x1", "Heal 10 x3" }, Rows("inventory"));
+        Run("send GC buttonClick 11");
+        Assert.Equal("3", TextAt("Canvas/quickItems/quick_3/txtNum"));
+        Run("send GC buttonItemClick 3", "send GC buttonClick 4");
+        Assert.Equal(new[] { "Power 15 x1", "Heal 10 x2" }, Rows("inventory"));
     }
 
     [Fact]
