@@ -605,6 +605,16 @@ public class characterControll : MonoBehaviour
         scaredTime -= scaredTime * val / 100;
     }
 
+    public void decreasePoison(float val)
+    {
+        poisonBlood -= poisonBlood * val / 100;
+    }
+
+    public void decreaseBleed(float val)
+    {
+        bleedBlood -= bleedBlood * val / 100;
+    }
+
     public void decreaseStun(int num)
     {
         stunTurns -= num;

@@ -681,6 +681,14 @@ public class gameControll : MonoBehaviour
         {
             this.player.decreaseScare(this.list_items_buttons[itemIdex].GetComponent<itemControll>().value);
         }
+        else if (this.list_items_buttons[itemIdex].GetComponent<itemControll>().this_type == typeItem.decreasePoison)
+        {
+            this.player.decreasePoison(this.list_items_buttons[itemIdex].GetComponent<itemControll>().value);
+        }
+        else if (this.list_items_buttons[itemIdex].GetComponent<itemControll>().this_type == typeItem.decreaseBleed)
+        {
+            this.player.decreaseBleed(this.list_items_buttons[itemIdex].GetComponent<itemControll>().value);
+        }
         else if (this.list_items_buttons[itemIdex].GetComponent<itemControll>().this_type == typeItem.increaseTurn)
         {
             this.player.getTurn((int)this.list_items_buttons[itemIdex].GetComponent<itemControll>().value);
@@ -772,6 +780,14 @@ public class gameControll : MonoBehaviour
         else if (all_item[itemIdex].this_type == typeItem.decreaseScare)
         {
             this.robot.decreaseScare(all_item[itemIdex].iValue);
+        }
+        else if (all_item[itemIdex].this_type == typeItem.decreasePoison)
+        {
+            this.robot.decreasePoison(all_item[itemIdex].iValue);
+        }
+        else if (all_item[itemIdex].this_type == typeItem.decreaseBleed)
+        {
+            this.robot.decreaseBleed(all_item[itemIdex].iValue);
         }
         else if (all_item[itemIdex].this_type == typeItem.increaseTurn)
         {

@@ -2,8 +2,9 @@
  * Jobs 10, 11 and 13 of the battle, driven through the console as a player drives them.
  * 10: an inventory item put on a quick-use slot and used from it (the heal on the player's blood
  *     bar, the slot's and the row's counts, the effect's icon on the fighter's Canvas), the slot
- *     following its row and its count when more is bought; selling a row for half its cost times
- *     its count; buying from the shop, and not when too poor.
+ *     following its row and its count when more is bought; an antidote and a bandage used from
+ *     slots; selling a row for half its cost times its count; buying from the shop, and not when
+ *     too poor.
  * 11: a win (coins, level_open, reward rows, the win board after 4 s, next level), a loss (the
  *     loose board, replay, the map) and the last level's final board with its tap to the menu.
  * 13: items and coins saved to PlayerPrefs at the end of a battle and shown again at the next.
@@ -103,6 +104,25 @@ public class BattleEndTests : GameTest
         Assert.Equal("3", TextAt("Canvas/quickItems/quick_3/txtNum"));
         Run("send GC buttonItemClick 3", "send GC buttonClick 4");
         Assert.Equal(new[] { "Power 15 x1", "Heal 10 x2" }, Rows("inventory"));
+    }
+
+    [Fact]
+    public void AnAntidoteAndABandageFromQuickSlotsHalveThePoisonAndTheBleeding()
+    {
+        BattleWith(3, 0, ("decrease_Poison", 1), ("decrease_Bleed", 1));
+        Gc.player.resistance = 0;
+        Gc.robot.usingPoison(50);
+        Gc.robot.usingBleeding(80);
+        float full = Blood("player");
+        Gc.robot.Attack(100, 1, characterControll.typeAttack.nomal);
+        Run("wait 0.6");
+        float lost = full - Blood("player");
+
+        Run("send GC buttonClick 4", "tap Canvas/inventory/items/0/btnUseItem", "tap Canvas/inventory/items/1/btnUseItem");
+        Run("send GC buttonClick 11", "send GC buttonItemClick 3", "send GC buttonItemClick 4");
+        float used = Blood("player");
+        Gc.player.checkTurnEffect();
+        Assert.Equal(used - lost * (50 + 80) / 100 / 2, Blood("player"), 3);
     }
 
     [Fact]
