@@ -94,10 +94,18 @@ public class FollowTarget : MonoBehaviour
 			{
 				
 				transform.parent.rotation=Quaternion.Slerp(transform.parent.rotation,Quaternion.Euler(roteAuto_1) , 0.05f) ;
+				if(transform.parent.eulerAngles==Quaternion.Euler(roteAuto_1).eulerAngles)
+				{
+					roteAuto=false;
+				}
 			}
 			else if(numPos==2)
 			{
 				transform.parent.rotation=Quaternion.Slerp(transform.parent.rotation,Quaternion.Euler(roteAuto_2) , 0.05f) ;
+				if(transform.parent.eulerAngles==Quaternion.Euler(roteAuto_2).eulerAngles)
+				{
+					roteAuto=false;
+				}
 			}
 			else if(numPos==3)
 			{

@@ -175,6 +175,11 @@ public class BattleTests : GameTest
         gameControll gc = Battle(1);
         gc.player.critical = 0;
         gc.robot.defend = 0;
+        // The camera turns toward the first viewpoint, then glides there and stops (numPos 0).
+        gc.showFollowCam(true, 1, gc.player.transform.FindChild("Canvas"));
+        Run("wait 12");
+        Assert.Equal(0, gc.camFollow.numPos);
+
         List<int> word = wordTiles(gc, 3);
         gc.changeBoxItemType(word[0], gameControll.typeItem.increaseBlood, gc.all_item[0].iSprite, 10);
         spell(word);
