@@ -126,7 +126,7 @@ public class myItween : MonoBehaviour {
         // each covering one tenth of the distance.
         Vector3 dir = pos - ob.transform.position;
         float loopVal = 0.1f;
-        float numLoop = times / loopVal;
+        float numLoop = Mathf.Ceil(times / loopVal);
         float dist = Vector3.Distance(pos, ob.transform.position);
         Debug.Log(dist);
         for (float i = 0; i <numLoop; i++)
@@ -142,7 +142,7 @@ public class myItween : MonoBehaviour {
         // Each step still lasts at least one frame, so the move can take longer than times.
         Vector3 dir = pos - ob.transform.localPosition;
         float loopVal = 0.01f;
-        float numLoop = times / loopVal;
+        float numLoop = Mathf.Ceil(times / loopVal);
         float dist = Vector3.Distance(pos, ob.transform.localPosition);
         for (float i = 0; i < numLoop; i++)
         {

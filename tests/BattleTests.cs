@@ -179,6 +179,11 @@ public class BattleTests : GameTest
         gc.showFollowCam(true, 1, gc.player.transform.FindChild("Canvas"));
         Run("wait 12");
         Assert.Equal(0, gc.camFollow.numPos);
+        // A step that lasts no whole number of tenths still ends on its target.
+        GameObject probe = new GameObject("probe");
+        myItween.moveTo(probe, Vector3.right, 0.25f);
+        Run("wait 1");
+        Assert.Equal(Vector3.right, probe.transform.position);
 
         List<int> word = wordTiles(gc, 3);
         gc.changeBoxItemType(word[0], gameControll.typeItem.increaseBlood, gc.all_item[0].iSprite, 10);

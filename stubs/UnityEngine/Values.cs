@@ -215,6 +215,7 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static float Abs(float f) { return Math.Abs(f); }
+        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
     }
 
     public static class Random
