@@ -86,6 +86,7 @@ public class begining : MonoBehaviour {
                 s1 = sr.ReadLine();
                 listDict.Add(s1);
             } while(s1 != null);
+            sr.Close();
 
             listDict_3 = listDict.Where(s => (s != string.Empty && s != null && s.Length == 3)).ToList();
             listDict_4 = listDict.Where(s => (s != string.Empty && s != null && s.Length == 4)).ToList();

@@ -2761,7 +2761,7 @@ public class gameControll : MonoBehaviour
             this.list_items_buttons[itemOb.indexButControll].GetComponent<itemControll>().value = 0;
             this.list_items_buttons[itemOb.indexButControll].GetComponent<itemControll>().this_type = typeItem.none;
             this.list_items_buttons[itemOb.indexButControll].GetComponent<itemControll>().indexButControll = -1;
-            this.list_items_buttons[itemOb.indexButControll].GetComponent<itemControll>().isDrink = false;
+            this.list_items_buttons[itemOb.indexButControll].GetComponent<itemControll>().isDrink = itemOb.isDrink;
         }
         this.list_items.RemoveAt(index);
         Destroy(itemOb.gameObject);

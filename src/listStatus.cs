@@ -50,8 +50,8 @@ public class listStatus : MonoBehaviour {
         StartCoroutine(showStatus1(spIndex, numTurn));
     }
     /// <summary>
-    /// A numTurn of -1 marks a timed icon, which is hidden after one second instead of being
-    /// counted down by turns.
+    /// A numTurn of -1 marks a timed icon, which is hidden one second after the last call for it
+    /// instead of being counted down by turns.
     /// </summary>
     public IEnumerator showStatus1(int spIndex, int numTurn)
     {
@@ -69,8 +69,13 @@ public class listStatus : MonoBehaviour {
         st.transform.localPosition = Vector3.zero;
         if (numTurn == -1)
         {
+            int shown = st.numShow;
             yield return new WaitForSeconds(1f);
-            hideStatus(spIndex);
+            // A later call for this icon leaves the hiding to its own second.
+            if (st.numShow == shown)
+            {
+                hideStatus(spIndex);
+            }
         }
 
     }

@@ -14,11 +14,12 @@ public class myItween : MonoBehaviour {
     private List<Vector3> pos_move = new List<Vector3>();
     private List<bool> moveObject = new List<bool>();
     void Start () {
-        instance = this;
-        if(instance!=this)
+        if(instance!=null && instance!=this)
         {
             Destroy(this.gameObject);
+            return;
         }
+        instance = this;
 	}
 
 	void Update () {

@@ -1,6 +1,6 @@
 /*
- * One status icon. It holds a sprite, its index and a turn count, and hands itself back to its
- * listStatus when the count runs out or it is hidden.
+ * One status icon. It holds a sprite, its index, a turn count and how many times it was shown, and
+ * hands itself back to its listStatus when the count runs out or it is hidden.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,6 +9,7 @@ public class statusControll : MonoBehaviour {
     public int numTurn;
     private listStatus parrentControll;
     public int index;
+    public int numShow;
 	void Start () {
 		
 	}
@@ -25,6 +26,7 @@ public class statusControll : MonoBehaviour {
         index = index1;
         thisSP.sprite = sp;
         this.numTurn = numTurn;
+        numShow++;
     }
     public void checkTurn()
     {
