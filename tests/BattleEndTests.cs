@@ -1,13 +1,12 @@
 /*
- * Jobs 10, 11 and 13 of the battle, driven through the console as a player drives them.
- * 10: an inventory item put on a quick-use slot and used from it (the heal on the player's blood
- *     bar, the slot's and the row's counts, the effect's icon on the fighter's Canvas), the slot
- *     following its row and its count when more is bought; an antidote and a bandage used from
- *     slots; selling a row for half its cost times its count; buying from the shop, and not when
- *     too poor.
- * 11: a win (coins, level_open, reward rows, the win board after 4 s, next level), a loss (the
- *     loose board, replay, the map) and the last level's final board with its tap to the menu.
- * 13: items and coins saved to PlayerPrefs at the end of a battle and shown again at the next.
+ * The battle's items, its end and what it keeps, driven through the console as a player drives
+ * them. Items: an inventory item put on a quick-use slot and used from it (the heal on the
+ * player's blood bar, the slot's and the row's counts, the effect's icon on the fighter's Canvas),
+ * the slot following its row and its count when more is bought; an antidote and a bandage used
+ * from slots; selling a row for half its cost times its count; buying from the shop, and not when
+ * too poor. The end: a win (coins, level_open, reward rows, the win board after 4 s, next level),
+ * a loss (the loose board, replay, the map) and the last level's final board with its tap to the
+ * menu. Items and coins saved to PlayerPrefs at the end of a battle and shown again at the next.
  */
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
 /*
- * Jobs 5 to 9 and 12 of the battle: its start (tiles, fighters, level boosts, turn time, saved
+ * The battle: its start (tiles, fighters, level boosts, turn time, saved
  * items and coins, the shop, the tutorial), spelling, the attack with a word, the robot's turn, new
  * letters, and pause, resign, restart, music and sound and the camera turned by hand.
  */

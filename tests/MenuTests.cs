@@ -1,5 +1,5 @@
 /*
- * The start, which takes typed commands once the menu has started, and job 2, the main menu: play
+ * The start, which takes typed commands once the menu has started, and the main menu: play
  * through the loading screen, the options' music and sound switches kept in PlayerPrefs, the
  * scrolling credits with their sprite lines, and the two links.
  */

@@ -1,5 +1,5 @@
 /*
- * Jobs 3 and 4: the character select (browse the 7 worms both ways with wrap-around, back, confirm)
+ * The character select (browse the 7 worms both ways with wrap-around, back, confirm)
  * and the level map (buttons locked, open or done by progress with their numbers, the camera on the
  * highest open level and turned by a drag, an open level starting its battle, back and options).
  */

@@ -1,5 +1,5 @@
 /*
- * Job 1: the word list loads once and answers whether a word exists and whether letters can make
+ * The word list loads once and answers whether a word exists and whether letters can make
  * one.
  */
 using System.Collections.Generic;
