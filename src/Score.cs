@@ -33,8 +33,7 @@ public class Score : MonoBehaviour
     {
         if (mainCam)
         {
-            Quaternion rotation = Quaternion.LookRotation (transform.position - mainCam.transform.position);
-            transform.rotation = rotation;
+            transform.rotation = Quaternion.LookRotation (transform.position - mainCam.transform.position);
         }
     }
 

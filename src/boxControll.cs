@@ -45,8 +45,7 @@ public class boxControll : MonoBehaviour {
 
 		}
 		
-		GameObject g1 = GameObject.Find("GC");
-        gc = g1.GetComponent<gameControll>();
+		gc = GameObject.Find("GC").GetComponent<gameControll>();
 	}
 	
 	// Update is called once per frame

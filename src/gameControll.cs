@@ -85,8 +85,7 @@ public class gameControll : MonoBehaviour
         pauseGame = false;
         total_coin = PlayerPrefs.GetFloat("total_coin");
         gameControll.this_level = (gameControll.this_level == 0) ? 1 : gameControll.this_level;
-        int eachcolum = gameControll.this_level / 8 % 8 + (gameControll.this_level % 8 - 1);
-        this.robotIndex = eachcolum;
+        this.robotIndex = gameControll.this_level / 8 % 8 + (gameControll.this_level % 8 - 1);
         this.createBox();
         this.addCharValueToBoxes();
         this.addEventToBox();
@@ -982,8 +981,6 @@ public class gameControll : MonoBehaviour
     {
         int count = 0;
         bool limit = (wLenght == 0) ? false : true;
-        string word = string.Empty;
-        List<GameObject> list_hidden = this.list_box.Where(s => s.GetComponent<boxControll>().hidden == true).ToList();
         List<GameObject> list_non_hidden = this.list_box.Where(s => s.GetComponent<boxControll>().hidden == false).ToList();
         List<int> list_index = new List<int>();
         for (int i = 0; i < list_non_hidden.Count; i++)
@@ -1218,8 +1215,6 @@ public class gameControll : MonoBehaviour
     public List<string> getValidWordsInBoard2(int wLenght = 0)
     {
         bool limit = (wLenght == 0) ? false : true;
-        string word = string.Empty;
-        List<GameObject> list_hidden = this.list_box.Where(s => s.GetComponent<boxControll>().hidden == true).ToList();
         List<GameObject> list_non_hidden = this.list_box.Where(s => s.GetComponent<boxControll>().hidden == false).ToList();
         List<int> list_index = new List<int>();
         for (int i = 0; i < list_non_hidden.Count; i++)
@@ -1691,7 +1686,6 @@ public class gameControll : MonoBehaviour
     {
         this.num_word_valid = 0;
         List<GameObject> list_hiden = this.list_box.Where(s => s.GetComponent<boxControll>().hidden == true).ToList();
-        int num = list_hiden.Count % 3 ;
         int num1 = (list_hiden.Count % 3 ==0) ? list_hiden.Count / 3 : list_hiden.Count / 3+1;
         List<char> chars = new List<char>();
         chars.AddRange(this.getWordByLenght(num1, 3));
@@ -1716,7 +1710,6 @@ public class gameControll : MonoBehaviour
             {
                 int iBox = UnityEngine.Random.Range(0, all_item.Count);
 
-                typeItem type = all_item[iBox].this_type;
                 this.changeBoxItemType(index, all_item[iBox].this_type, all_item[iBox].iSprite, all_item[iBox].iValue);
             }
         }

@@ -87,11 +87,11 @@ public class myItween : MonoBehaviour {
                 int maxLoop = 30;
                 for (int i = 0; i < maxLoop; i++)
                 {
-                    color -= (ori / (float)maxLoop);
+                    color -= (ori / maxLoop);
                     color = color < 0 ? 0 : color;
                     
                     ob.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, color);
-                    yield return new WaitForSeconds(times / (float)maxLoop);
+                    yield return new WaitForSeconds(times / maxLoop);
                 }
             }
             else
@@ -102,10 +102,10 @@ public class myItween : MonoBehaviour {
                 int maxLoop = 30;
                 for (int i = 0; i < maxLoop; i++)
                 {
-                    color += (val / (float)maxLoop);
+                    color += (val / maxLoop);
                     color = color > 1 ? 1 : color;
                     ob.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, color);
-                    yield return new WaitForSeconds(times / (float)maxLoop);
+                    yield return new WaitForSeconds(times / maxLoop);
                 }
             }
         }
