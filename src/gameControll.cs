@@ -463,13 +463,13 @@ public class gameControll : MonoBehaviour
             num++;
         }
     }
-    public void createBoxChoose(string val, int boxIndex, typeItem type_item = 0, float itemvalue = 0, Sprite itemSp = null)
+    public void createBoxChoose(string val, int boxIndex, typeItem type_item = typeItem.none, float itemvalue = 0, Sprite itemSp = null)
     {
         GameObject box = Instantiate(this.boxPref, Vector3.zero, Quaternion.identity, this.choosen_par.transform);
         box.transform.localPosition = Vector3.zero;
         box.GetComponent<boxControll>().isChoosen = true;
         box.GetComponent<boxControll>().changeValue(val);
-        if (type_item != 0)
+        if (type_item != typeItem.none)
         {
             box.GetComponent<boxControll>().changeTypeItem(type_item, itemSp, itemvalue);
         }
@@ -2687,7 +2687,7 @@ public class gameControll : MonoBehaviour
         GameObject buttonItem;
         if (itemOb.isDrink)
         {
-            List<GameObject> list_buttons = this.list_items_buttons.Where(s => s.GetComponent<itemControll>().this_type == 0 && s.GetComponent<itemControll>().isDrink == true).ToList();
+            List<GameObject> list_buttons = this.list_items_buttons.Where(s => s.GetComponent<itemControll>().this_type == typeItem.none && s.GetComponent<itemControll>().isDrink == true).ToList();
             if (list_buttons.Count > 0)
             {
                 buttonItem = list_buttons[0];
