@@ -54,22 +54,22 @@ public class begining : MonoBehaviour {
     {
         StreamReader sr = null;
         //dict
-        string st1 = "words2.txt";
+        string fileName = "words2.txt";
         string pathS = string.Empty;
 
         // The file is fetched through WWW because on some platforms the streaming assets folder is
         // not a plain file path; the empty loop blocks until the download is done.
-        string p1 = System.IO.Path.Combine(Application.streamingAssetsPath, st1);
-        WWW www1 = new WWW(p1);
-        while(!www1.isDone)
+        string filePath = System.IO.Path.Combine(Application.streamingAssetsPath, fileName);
+        WWW www = new WWW(filePath);
+        while(!www.isDone)
         {
 
         }
-        string pp1 = Application.persistentDataPath + "/db";
+        string dbPath = Application.persistentDataPath + "/db";
         // The bytes are written to a file under persistentDataPath so that a StreamReader can read
         // them line by line.
-        System.IO.File.WriteAllBytes(pp1, www1.bytes);
-        pathS = pp1;
+        System.IO.File.WriteAllBytes(dbPath, www.bytes);
+        pathS = dbPath;
 
         sr = new StreamReader(pathS);
 
@@ -78,14 +78,14 @@ public class begining : MonoBehaviour {
             Debug.Log("puzzles.txt not found or not readable");
             obb.SetActive(true);
         }else{
-            string s1 = string.Empty;
+            string line = string.Empty;
             // The last ReadLine returns null at the end of the file, and that null is added as
             // well; this is why every filter below drops null.
             do 
             {
-                s1 = sr.ReadLine();
-                listDict.Add(s1);
-            } while(s1 != null);
+                line = sr.ReadLine();
+                listDict.Add(line);
+            } while(line != null);
             sr.Close();
 
             listDict_3 = listDict.Where(s => (s != string.Empty && s != null && s.Length == 3)).ToList();
@@ -135,34 +135,34 @@ public class begining : MonoBehaviour {
         // more entries, only the first seven are tested.
         if(words.Count == 3)
         {
-            var l1 = listDict_3.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2])));
+            var matches = listDict_3.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2])));
 
-            return l1.Count() > 0;
+            return matches.Count() > 0;
 
         }else if(words.Count == 4)
         {
-            var l1 = listDict_4.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3])));
+            var matches = listDict_4.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3])));
 
-            return l1.Count() > 0;
+            return matches.Count() > 0;
 
         }else if(words.Count == 5)
         {
-            var l1 = listDict_5.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3]) && s.Contains(words[4])));
+            var matches = listDict_5.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3]) && s.Contains(words[4])));
 
-            return l1.Count() > 0;
+            return matches.Count() > 0;
 
         }else if(words.Count == 6)
         {
-            var l1 = listDict_6.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3]) && s.Contains(words[4]) && s.Contains(words[5])));
+            var matches = listDict_6.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3]) && s.Contains(words[4]) && s.Contains(words[5])));
 
-            return l1.Count() > 0;
+            return matches.Count() > 0;
             
 
         }else if(words.Count >= 7)
         {
-            var l1 = listDict_7.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3]) && s.Contains(words[4]) && s.Contains(words[5]) && s.Contains(words[6])));
+            var matches = listDict_7.Where(s => (s.Contains(words[0]) && s.Contains(words[1]) && s.Contains(words[2]) && s.Contains(words[3]) && s.Contains(words[4]) && s.Contains(words[5]) && s.Contains(words[6])));
 
-            return l1.Count() > 0;
+            return matches.Count() > 0;
         }
 
         return false;

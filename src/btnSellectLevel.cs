@@ -8,14 +8,14 @@ public class btnSellectLevel : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int l1 = PlayerPrefs.GetInt("level_open");
-        l1 = (l1 == 0) ? 1 : l1;
+		int levelOpen = PlayerPrefs.GetInt("level_open");
+        levelOpen = (levelOpen == 0) ? 1 : levelOpen;
 
-        if(l1 > int.Parse(name))
+        if(levelOpen > int.Parse(name))
         {
             transform.FindChild("done").gameObject.SetActive(true);
             transform.FindChild("nomal").gameObject.SetActive(false);
-        }else if(l1 == int.Parse(name))
+        }else if(levelOpen == int.Parse(name))
         {
             
         }else{

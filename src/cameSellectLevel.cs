@@ -26,11 +26,11 @@ public class cameSellectLevel : MonoBehaviour {
     bool endGame;
 	// Use this for initialization
 	void Start () {
-        int l1 = PlayerPrefs.GetInt("level_open");
-        l1 = (l1 == 0) ? 1 : l1;
+        int levelOpen = PlayerPrefs.GetInt("level_open");
+        levelOpen = (levelOpen == 0) ? 1 : levelOpen;
 
         // Level buttons are children of list_btn, named by their level number.
-        target = GameObject.Find("list_btn").transform.FindChild(l1.ToString());
+        target = GameObject.Find("list_btn").transform.FindChild(levelOpen.ToString());
         begin();
 
         orgRote = transform.eulerAngles;
@@ -113,14 +113,14 @@ public class cameSellectLevel : MonoBehaviour {
         {
             // The sound controller returns the new setting; child 2 of the button shows when it is
             // true and child 1 when it is false.
-            bool l1 = SoundController.musicButtonClick();
-            optionBoard.transform.FindChild("btnMusic").FindChild("1").gameObject.SetActive(!l1);
-            optionBoard.transform.FindChild("btnMusic").FindChild("2").gameObject.SetActive(l1);
+            bool action = SoundController.musicButtonClick();
+            optionBoard.transform.FindChild("btnMusic").FindChild("1").gameObject.SetActive(!action);
+            optionBoard.transform.FindChild("btnMusic").FindChild("2").gameObject.SetActive(action);
         }else if(num == 7)
         {
-            bool l1 = SoundController.effectButtonClick();
-            optionBoard.transform.FindChild("btnSound").FindChild("1").gameObject.SetActive(!l1);
-            optionBoard.transform.FindChild("btnSound").FindChild("2").gameObject.SetActive(l1);
+            bool action = SoundController.effectButtonClick();
+            optionBoard.transform.FindChild("btnSound").FindChild("1").gameObject.SetActive(!action);
+            optionBoard.transform.FindChild("btnSound").FindChild("2").gameObject.SetActive(action);
         }
     }
 

@@ -225,19 +225,19 @@ public class gameControll : MonoBehaviour
     public void createPlayer()
     {
         GameObject holder = GameObject.Find("characters");
-        GameObject sang = Instantiate(this.character_Pref[gameControll.playerIndex], this.pos_start[0].transform.position, Quaternion.identity, holder.transform);
-        GameObject sang1 = Instantiate(this.character_Pref[robotIndex], this.pos_start[1].transform.position, Quaternion.identity,holder.transform);
-        this.player = sang.GetComponent<characterControll>();
-        this.robot = sang1.GetComponent<characterControll>();
-        sang1.transform.FindChild("body").rotation = Quaternion.Euler(0, -90, 0);
-        sang.transform.FindChild("body").rotation = Quaternion.Euler(0, 90, 0);
-        sang.transform.GetComponent<characterControll>().isPlayer = true;
+        GameObject playerObject = Instantiate(this.character_Pref[gameControll.playerIndex], this.pos_start[0].transform.position, Quaternion.identity, holder.transform);
+        GameObject robotObject = Instantiate(this.character_Pref[robotIndex], this.pos_start[1].transform.position, Quaternion.identity,holder.transform);
+        this.player = playerObject.GetComponent<characterControll>();
+        this.robot = robotObject.GetComponent<characterControll>();
+        robotObject.transform.FindChild("body").rotation = Quaternion.Euler(0, -90, 0);
+        playerObject.transform.FindChild("body").rotation = Quaternion.Euler(0, 90, 0);
+        playerObject.transform.GetComponent<characterControll>().isPlayer = true;
 
-        sang.transform.FindChild("Canvas").transform.position = sang.transform.FindChild("Canvas").transform.position + new Vector3(this.player.diffDistance, 0, 0);
+        playerObject.transform.FindChild("Canvas").transform.position = playerObject.transform.FindChild("Canvas").transform.position + new Vector3(this.player.diffDistance, 0, 0);
         this.player.pos_start = this.pos_start[0];
         this.robot.pos_start = this.pos_start[1];
-        this.player.target = sang1;
-        this.robot.target = sang;
+        this.player.target = robotObject;
+        this.robot.target = playerObject;
         this.player.bloodBar = bars[0];
         this.player.magicBar = bars[1];
         bars[1].transform.FindChild("Text").GetComponent<Text>().text = this.player.charName;
@@ -450,16 +450,16 @@ public class gameControll : MonoBehaviour
     }
     public void addCharValueToBoxes()
     {
-        List<char> liw = new List<char>();
-        liw.AddRange(this.getWordByLenght(4, 3));
-        liw.AddRange(this.getWordByLenght(2, 4));
-        liw.AddRange(this.getWordByLenght(1, 5));
+        List<char> chars = new List<char>();
+        chars.AddRange(this.getWordByLenght(4, 3));
+        chars.AddRange(this.getWordByLenght(2, 4));
+        chars.AddRange(this.getWordByLenght(1, 5));
         int num = 0;
-        while (liw.Count > 0)
+        while (chars.Count > 0)
         {
-            int rand = Random.Range(0, liw.Count);
-            this.list_box[num].GetComponent<boxControll>().changeValue(liw[rand].ToString());
-            liw.RemoveAt(rand);
+            int rand = Random.Range(0, chars.Count);
+            this.list_box[num].GetComponent<boxControll>().changeValue(chars[rand].ToString());
+            chars.RemoveAt(rand);
             num++;
         }
     }
@@ -484,17 +484,17 @@ public class gameControll : MonoBehaviour
     public void sortListChoose()
     {
         int half = this.list_box_choose.Count / 2;
-        int num2 = (this.list_box_choose.Count % 2 == 0) ? 1 : 0;
+        int evenCount = (this.list_box_choose.Count % 2 == 0) ? 1 : 0;
         bool allSlow = (this.player.scared || this.player.slowDown) ? true : false;
         for (int i = 0; i < this.list_box_choose.Count; i++)
         {
             if (i != half)
             {
-                this.list_box_choose[i].GetComponent<boxControll>().posMove = new Vector3(62 * num2 + 124 * (i - half), 0, 0);
+                this.list_box_choose[i].GetComponent<boxControll>().posMove = new Vector3(62 * evenCount + 124 * (i - half), 0, 0);
             }
             else
             {
-                this.list_box_choose[i].GetComponent<boxControll>().posMove = new Vector3(62 * num2, 0, 0);
+                this.list_box_choose[i].GetComponent<boxControll>().posMove = new Vector3(62 * evenCount, 0, 0);
             }
             this.list_box_choose[i].GetComponent<boxControll>().beginMoving(allSlow);
         }
@@ -1686,19 +1686,19 @@ public class gameControll : MonoBehaviour
     {
         this.num_word_valid = 0;
         List<GameObject> list_hiden = this.list_box.Where(s => s.GetComponent<boxControll>().hidden == true).ToList();
-        int num1 = (list_hiden.Count % 3 ==0) ? list_hiden.Count / 3 : list_hiden.Count / 3+1;
+        int numWords = (list_hiden.Count % 3 ==0) ? list_hiden.Count / 3 : list_hiden.Count / 3+1;
         List<char> chars = new List<char>();
-        chars.AddRange(this.getWordByLenght(num1, 3));
+        chars.AddRange(this.getWordByLenght(numWords, 3));
         int sub = chars.Count - list_hiden.Count;
         chars.RemoveRange(chars.Count - sub, sub);
-        int num3 = 0;
+        int indexHidden = 0;
         while (chars.Count > 0)
         {
             int rand = Random.Range(0, chars.Count);
-            list_hiden[num3].GetComponent<boxControll>().changeValue(chars[rand].ToString());
-            list_hiden[num3].GetComponent<boxControll>().showThis(true);
+            list_hiden[indexHidden].GetComponent<boxControll>().changeValue(chars[rand].ToString());
+            list_hiden[indexHidden].GetComponent<boxControll>().showThis(true);
             chars.RemoveAt(rand);
-            num3++;
+            indexHidden++;
         }
     }
     private void createItemForBox()
@@ -2645,9 +2645,9 @@ public class gameControll : MonoBehaviour
         this.inventory.SetActive(val);
         if (this.list_items.Count > 0)
         {
-            itemControll it_tem = this.list_items[0].GetComponent<itemControll>();
-            this.inventory.transform.FindChild("info_bar").FindChild("txt_level").GetComponent<Text>().text = "Level " + it_tem.iLevel;
-            this.inventory.transform.FindChild("info_bar").FindChild("txt_coin").GetComponent<Text>().text = it_tem.cost.ToString();
+            itemControll firstItem = this.list_items[0].GetComponent<itemControll>();
+            this.inventory.transform.FindChild("info_bar").FindChild("txt_level").GetComponent<Text>().text = "Level " + firstItem.iLevel;
+            this.inventory.transform.FindChild("info_bar").FindChild("txt_coin").GetComponent<Text>().text = firstItem.cost.ToString();
         }
     }
     public void showShop(bool val)
@@ -2655,9 +2655,9 @@ public class gameControll : MonoBehaviour
         this.shop.SetActive(val);
         if (this.list_items_shop.Count > 0)
         {
-            itemControll it_tem = this.list_items_shop[0].GetComponent<itemControll>();
-            this.shop.transform.FindChild("info_bar").FindChild("txt_level").GetComponent<Text>().text = "Level " + it_tem.iLevel;
-            this.shop.transform.FindChild("info_bar").FindChild("txt_coin").GetComponent<Text>().text = it_tem.cost.ToString();
+            itemControll firstItem = this.list_items_shop[0].GetComponent<itemControll>();
+            this.shop.transform.FindChild("info_bar").FindChild("txt_level").GetComponent<Text>().text = "Level " + firstItem.iLevel;
+            this.shop.transform.FindChild("info_bar").FindChild("txt_coin").GetComponent<Text>().text = firstItem.cost.ToString();
         }
 
 

@@ -56,8 +56,8 @@ public class loadingScenes : MonoBehaviour {
         {
             float progress = loading.progress;
             // progress runs from 0 to 1, so a progress of 0.45 is shown as 45%.
-            int progresPerscenet = (int)(progress*100);
-            loadingNum.text = (progresPerscenet).ToString()+"%";
+            int progressPercent = (int)(progress*100);
+            loadingNum.text = (progressPercent).ToString()+"%";
             yield return null;
         }
         foreach (Transform trn in transform)
