@@ -80,10 +80,9 @@ public class FollowTarget : MonoBehaviour
 				// Resetting these means joystick turning starts again from the start angle.
 				rotX=orgRote.x;
 				rotY=orgRote.y;
-				Quaternion g = Quaternion.Slerp(transform.parent.rotation,Quaternion.Euler(orgRote) , 0.1f) ;
-				Vector3 vv = g.eulerAngles;
+				Vector3 angles = Quaternion.Slerp(transform.parent.rotation,Quaternion.Euler(orgRote) , 0.1f).eulerAngles;
 				// Rebuilding the rotation from its x and y angles drops any roll.
-				transform.parent.rotation = Quaternion.Euler (vv.x, vv.y, 0);
+				transform.parent.rotation = Quaternion.Euler (angles.x, angles.y, 0);
 			}
 		}
 
@@ -109,9 +108,8 @@ public class FollowTarget : MonoBehaviour
 			}
 			else if(numPos==3)
 			{
-				Quaternion g = Quaternion.Slerp(transform.parent.rotation,Quaternion.Euler(orgRote) , 0.05f) ;
-				Vector3 vv = g.eulerAngles;
-				transform.parent.rotation = Quaternion.Euler (vv.x, vv.y, 0);
+				Vector3 angles = Quaternion.Slerp(transform.parent.rotation,Quaternion.Euler(orgRote) , 0.05f).eulerAngles;
+				transform.parent.rotation = Quaternion.Euler (angles.x, angles.y, 0);
 				// Automatic turning ends only when the angles match exactly.
 				if(transform.parent.eulerAngles==orgRote)
 				{
